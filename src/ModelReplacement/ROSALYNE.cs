@@ -1,0 +1,20 @@
+using BepInEx.Logging;
+using GameNetcodeStuff;
+using ModelReplacement;
+using UnityEngine;
+
+
+namespace ModelReplacement
+{
+    /// <summary>
+    /// The prefab name must match the asset name inside the bundle.
+    /// </summary>
+    public class ROSALYNE : BodyReplacementBase
+    {
+        protected override GameObject LoadAssetsAndReturnModel()
+        {
+            string assetPath = "Rosalyne";
+            return Assets.MainAssetBundle.LoadAsset<GameObject>(assetPath);
+        }
+    }
+}
