@@ -21,6 +21,9 @@ public class PluginTests
         ("Il Dottore-Exalted Master of the Heretical Path", typeof(DRDATA), "DrData", 1.05f, -0.1f),
     };
 
+    private static readonly Vector3 Origin = new Vector3(0f, 0f, 0f);
+    private static readonly Vector3 HelmetPosition = new Vector3(0.01f, -0.048f, -0.063f);
+
     private static readonly string startLog;
     private static readonly PlayerControllerB player;
     private static readonly Terminal terminal;
@@ -77,5 +80,52 @@ public class PluginTests
             Assert.IsType(body, worn);
             Assert.Equal(model, worn.replacementModel.name);
         }
+    }
+
+    [Fact]
+    public void SuitPutOn_ScalesThePlayer_AndTheTerminalLowersTheCameraUntilClosed()
+    {
+        foreach (var (suit, _, _, scale, cameraY) in Suits)
+        {
+            player.transform.localScale = new Vector3(1f, 1f, 1f);
+            helmet.localPosition = Origin;
+
+            ModelReplacementAPI.SetPlayerSuit(player, suit);
+            Assert.Equal(new Vector3(scale, scale, scale), player.transform.localScale);
+            Assert.Equal(HelmetPosition, helmet.localPosition);
+
+            terminal.BeginUsingTerminal();
+            Assert.Equal(new Vector3(0f, cameraY, -0.2f), camera.localPosition);
+            terminal.QuitTerminal();
+            Assert.Equal(Origin, camera.localPosition);
+        }
+    }
+
+    [Fact]
+    public void SuitTakenOff_ScalesBack_AndTheTerminalLeavesTheCamera()
+    {
+        ModelReplacementAPI.SetPlayerSuit(player, "Peruere");
+        helmet.localPosition = Origin;
+        camera.localPosition = Origin;
+
+        ModelReplacementAPI.SetPlayerSuit(player, "Default");
+        Assert.Null(player.gameObject.GetComponent<BodyReplacementBase>());
+        Assert.Equal(new Vector3(1f, 1f, 1f), player.transform.localScale);
+        Assert.Equal(HelmetPosition, helmet.localPosition);
+
+        terminal.BeginUsingTerminal();
+        Assert.Equal(Origin, camera.localPosition);
+        terminal.QuitTerminal();
+    }
+
+    [Fact]
+    public void SuitPutOn_WithoutCameraContainer_LogsIt_AndKeepsTheScale()
+    {
+        PlayerControllerB other = new GameObject("Player").AddComponent<PlayerControllerB>();
+        other.transform.Find("ScavengerModel/metarig/CameraContainer").gameObject.name = "Missing";
+
+        string log = Captured(() => ModelReplacementAPI.SetPlayerSuit(other, "Shouki no Kami, the Prodigal"));
+        Assert.Contains("Child GameObject not found.", log);
+        Assert.Equal(new Vector3(1f, 1f, 1f), other.transform.localScale);
     }
 }
