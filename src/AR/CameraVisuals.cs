@@ -61,9 +61,9 @@ namespace AR
         {
             GameObject playerObject = player.gameObject;
 
-            var boy = playerObject.transform.Find("ScavengerModel").Find("metarig").Find("CameraContainer");
+            var cameraContainer = playerObject.transform.Find("ScavengerModel").Find("metarig").Find("CameraContainer");
              
-            if (boy != null)
+            if (cameraContainer != null)
             {
                 // Each suit sets its own scale, and the terminal patch below matches on these
                 // exact values. A changed scale needs a matching entry there. For example, ROBOT
