@@ -143,31 +143,31 @@ namespace AR
         [HarmonyPostfix]
         public static void DetectCamera()
         {
-            var playerObject = GameNetworkManager.Instance.localPlayerController;
+            var localPlayer = GameNetworkManager.Instance.localPlayerController;
             // Overwritten on each terminal use.
-            baseSize = playerObject.gameObject.transform.localScale;
+            baseSize = localPlayer.gameObject.transform.localScale;
 
             // Unity's Vector3 equality allows only tiny float error, so these values must equal
             // the scales set when the suit changes.
             if (baseSize == new Vector3(1.25f, 1.25f, 1.25f))
             {
-                playerObject.gameObject.transform.Find("ScavengerModel/metarig/CameraContainer/MainCamera").localPosition = new Vector3(0f, -0.30f, -0.2f);
+                localPlayer.gameObject.transform.Find("ScavengerModel/metarig/CameraContainer/MainCamera").localPosition = new Vector3(0f, -0.30f, -0.2f);
             }
 
             // 1.1 covers FOULLEGACY and ROSALYNE. 1.05 below covers DELUSION, MOONTTORE and
             // DRDATA.
             if (baseSize == new Vector3(1.1f, 1.1f, 1.1f))
             {
-                playerObject.gameObject.transform.Find("ScavengerModel/metarig/CameraContainer/MainCamera").localPosition = new Vector3(0f, -0.125f, -0.2f);
+                localPlayer.gameObject.transform.Find("ScavengerModel/metarig/CameraContainer/MainCamera").localPosition = new Vector3(0f, -0.125f, -0.2f);
             }
 
             if (baseSize == new Vector3(1.05f, 1.05f, 1.05f))
             {
-                playerObject.gameObject.transform.Find("ScavengerModel/metarig/CameraContainer/MainCamera").localPosition = new Vector3(0f, -0.100f, -0.2f);
+                localPlayer.gameObject.transform.Find("ScavengerModel/metarig/CameraContainer/MainCamera").localPosition = new Vector3(0f, -0.100f, -0.2f);
             }
             if (baseSize == new Vector3(1.025f, 1.025f, 1.025f))
             {
-                playerObject.gameObject.transform.Find("ScavengerModel/metarig/CameraContainer/MainCamera").localPosition = new Vector3(0f, -0.050f, -0.2f);
+                localPlayer.gameObject.transform.Find("ScavengerModel/metarig/CameraContainer/MainCamera").localPosition = new Vector3(0f, -0.050f, -0.2f);
             }
 
         }
@@ -178,10 +178,10 @@ namespace AR
         [HarmonyPostfix]
         public static void ResetCamera()
         {
-            var playerObject = GameNetworkManager.Instance.localPlayerController;
+            var localPlayer = GameNetworkManager.Instance.localPlayerController;
             // The camera goes back to the origin whatever the suit, even for players whose camera
             // was never lowered.
-            playerObject.gameObject.transform.Find("ScavengerModel/metarig/CameraContainer/MainCamera").localPosition = new Vector3(0f, 0f, 0f);
+            localPlayer.gameObject.transform.Find("ScavengerModel/metarig/CameraContainer/MainCamera").localPosition = new Vector3(0f, 0f, 0f);
         }
 
 
